@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using Check_Barcode;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using BarCodeRuleCheck;
 using DevComponents.DotNetBar;
-using DataOperation;
 using Excel = Microsoft.Office.Interop.Excel;
 
 

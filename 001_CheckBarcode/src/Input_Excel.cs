@@ -502,7 +502,7 @@ namespace Check_Barcode
                 return;
             FilePath.Text = filePath;
             dt.Clear();
-            dt = Public.ExportReport.INSTANCE().ImportExcel(filePath, "");//载入excel文件 
+            dt = ImportExcel(filePath, "");//载入excel文件 
             dataGridViewX2.DataSource = dt;//绑定
             //查重、验证是否已经导入数据库
             Public.FrmProgressBar frm = new Public.FrmProgressBar();//进度条 
