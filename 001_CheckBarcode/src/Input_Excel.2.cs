@@ -334,6 +334,7 @@ namespace Check_Barcode
             {
                 string _sql = "select *  from input_data_item A  where A.BILL_NO = '" + (_id + "").Replace("'", "''") + "'";
                 DataTable dt = db1.SelectDataBase(_sql);
+                this.dataGridViewX2.DataSource = null;
                 this.dataGridViewX2.Rows.Clear();
                 if (dt.Rows.Count > 0)
                 {

@@ -1,6 +1,8 @@
 // Stand-in for the DevComponents DotNetBar control library, which is not served here.
 // Thin subclasses of the WinForms controls under the type names the program uses; the
 // WinForms controls do all the work.
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
@@ -52,7 +54,39 @@ namespace DevComponents.DotNetBar.Controls
 
     public class ComboBoxEx : ComboBox { }
 
-    public class DataGridViewX : DataGridView { }
+    public class DataGridViewX : DataGridView
+    {
+        /// <summary>
+        /// Mono's DataGridView takes a removed row of a bound grid out of the grid alone and keeps
+        /// its list item, so the grid and its list fall out of step. Here the list item goes, and
+        /// the other selected rows stay selected, as on .NET.
+        /// </summary>
+        protected override DataGridViewRowCollection CreateRowsInstance()
+        {
+            return new BoundRows(this);
+        }
+
+        private class BoundRows : DataGridViewRowCollection
+        {
+            public BoundRows(DataGridView grid) : base(grid) { }
+
+            public override void Remove(DataGridViewRow dataGridViewRow)
+            {
+                DataGridView grid = DataGridView;
+                if (grid.DataSource == null)
+                {
+                    base.Remove(dataGridViewRow);
+                    return;
+                }
+                int index = dataGridViewRow.Index;
+                List<int> selected = grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index)
+                    .Where(i => i != index).Select(i => i > index ? i - 1 : i).ToList();
+                ((CurrencyManager)grid.BindingContext[grid.DataSource, grid.DataMember]).RemoveAt(index);
+                grid.ClearSelection();
+                selected.ForEach(i => this[i].Selected = true);
+            }
+        }
+    }
 
     public class SwitchButton : CheckBox
     {
