@@ -335,6 +335,8 @@ namespace Check_Barcode
                 string _sql = "select *  from input_data_item A  where A.BILL_NO = '" + (_id + "").Replace("'", "''") + "'";
                 DataTable dt = db1.SelectDataBase(_sql);
                 this.dataGridViewX2.DataSource = null;
+                this.dataGridViewX2.Columns.Clear();//新增时换成了导入列，恢复成明细列（同dataGridViewX3）
+                foreach (DataGridViewColumn col in dataGridViewX3.Columns) this.dataGridViewX2.Columns.Add((DataGridViewColumn)col.Clone());
                 this.dataGridViewX2.Rows.Clear();
                 if (dt.Rows.Count > 0)
                 {

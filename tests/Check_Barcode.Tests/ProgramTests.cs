@@ -188,6 +188,8 @@ namespace Check_Barcode.Tests
                 Assert.Equal(Environment.UserName, header["OPERATOR"]);
                 Assert.True(DateTime.Now - DateTime.Parse(header["CREATE_DATE"].ToString()) < TimeSpan.FromMinutes(1));
                 Assert.Equal("详览", ui.Text("label_status"));
+                Assert.Equal(new object[] { "A001", "A002", "A003" },
+                    ui.Get<DataGridView>("dataGridViewX2").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["SN"].Value).OrderBy(v => v));
                 Assert.False(ui.Get<Control>("REMARK").Enabled);
                 Assert.False(ui.Get<Button>("buttonX_save").Enabled);
             }
