@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -33,11 +35,26 @@ namespace Check_Barcode.Tests
             Assert.True(db.AddObject(Item("1")));
             Assert.True(db.AddObject(Item("2"), new[] { "remark", "SN" }));
             Assert.False(db.AddObject(null));
-            Assert.Equal("r", db.GetColumnObject("select REMARK from input_data_item where ID='1'"));
-            Assert.Equal("S1", db.GetColumnObject("select * from input_data_item where ID='1'", "SN"));
-            Assert.Equal(DBNull.Value, db.GetColumnObject("select REMARK from input_data_item where ID='2'"));
-            Assert.Equal(DBNull.Value, db.GetColumnObject("select SN from input_data_item where ID='2'", 0));
-            Assert.Null(db.GetColumnObject("select REMARK from input_data_item where ID='3'"));
+            DataTable rows = db.SelectDataBase("select * from input_data_item order by ID");
+            Assert.Equal(new object[] { "1", "B1", "S1", null, null, null, null, null, null, "r" }, Values(rows.Rows[0]));
+            Assert.Equal(new object[] { "2", "B1", null, null, null, null, null, null, null, null }, Values(rows.Rows[1]));
+        }
+
+        private static object[] Values(DataRow row)
+        {
+            return row.ItemArray.Select(v => v == DBNull.Value ? null : v).ToArray();
+        }
+
+        [Fact]
+        public void GetColumnObject_reads_the_first_row_by_name_or_index()
+        {
+            DBAccessOperater db = NewDatabase();
+            db.ExcuteSQL("insert into SYS_BILLNO (BILLNO,TYPE) values ('X1','T')");
+            db.ExcuteSQL("insert into SYS_BILLNO (BILLNO) values ('X2')");
+            Assert.Equal("X1", db.GetColumnObject("select * from SYS_BILLNO order by BILLNO"));
+            Assert.Equal("T", db.GetColumnObject("select * from SYS_BILLNO order by BILLNO", "TYPE"));
+            Assert.Equal(DBNull.Value, db.GetColumnObject("select * from SYS_BILLNO where BILLNO='X2'", 1));
+            Assert.Null(db.GetColumnObject("select * from SYS_BILLNO where BILLNO='X3'"));
         }
 
         public class nosuchtable

@@ -83,7 +83,7 @@ namespace Check_Barcode.Tests
             Assert.Equal(typeof(int), dt.Columns["QTY"].DataType);
             Assert.Equal(new object[] { "A2", 0 }, dt.Rows[1].ItemArray);
             Assert.Equal(DataRowState.Unchanged, dt.Rows[0].RowState);
-            Assert.Equal(0, ExportReport.INSTANCE().ToDataTable(new ArrayList()).Columns.Count);
+            Assert.Empty(ExportReport.INSTANCE().ToDataTable(new ArrayList()).Columns);
         }
 
         [Fact]
