@@ -69,6 +69,15 @@ namespace Check_Barcode.Tests
             }
         }
 
+        /// <summary>Stores a batch created now, lists it and double-clicks it open.</summary>
+        public void Open(string billNo, string status, params string[] codes)
+        {
+            Batch(billNo, status, DateTime.Now.ToString(), codes);
+            Get<TabControl>("superTabControl1").SelectedIndex = 0;
+            Click("buttonX_query");
+            ClickRow("dataGridViewX1", 0, twice: true);
+        }
+
         public override void Dispose()
         {
             base.Dispose();

@@ -138,9 +138,7 @@ namespace Check_Barcode.Tests
         {
             using (FormDriver ui = new FormDriver())
             {
-                ui.Batch("BA1", "1", DateTime.Now.ToString(), "S1", "S2");
-                ui.Click("buttonX_query");
-                ui.ClickRow("dataGridViewX1", 0, twice: true);
+                ui.Open("BA1", "1", "S1", "S2");
                 Assert.Equal(1, ui.Get<TabControl>("superTabControl1").SelectedIndex);
                 Assert.Equal("BA1", ui.Text("BILL_NO"));
                 Assert.Equal("op", ui.Text("OPERATOR"));
@@ -340,9 +338,7 @@ namespace Check_Barcode.Tests
         {
             using (FormDriver ui = new FormDriver())
             {
-                ui.Batch("BA1", "1", DateTime.Now.ToString(), "S1");
-                ui.Click("buttonX_query");
-                ui.ClickRow("dataGridViewX1", 0, twice: true);
+                ui.Open("BA1", "1", "S1");
                 ui.Click("buttonX_update");
                 Assert.Equal("单据：BA1已经审核！不能修改", ui.Messages.Last());
                 ui.Click("buttonX_delete");
@@ -359,9 +355,7 @@ namespace Check_Barcode.Tests
         {
             using (FormDriver ui = new FormDriver())
             {
-                ui.Batch("BA1", "0", DateTime.Now.ToString(), "S1", "S2");
-                ui.Click("buttonX_query");
-                ui.ClickRow("dataGridViewX1", 0, twice: true);
+                ui.Open("BA1", "0", "S1", "S2");
                 ui.Answers.Enqueue(DialogResult.No);
                 ui.Click("buttonX_delete");
                 Assert.Equal(1, ui.Sql("select * from input_data").Rows.Count);
@@ -384,10 +378,7 @@ namespace Check_Barcode.Tests
                 ui.Click("buttonX_audits");
                 Assert.Equal("单据编号不能为空", ui.Messages.Last());
 
-                ui.Batch("BA1", "0", DateTime.Now.ToString(), "S1");
-                ui.Get<TabControl>("superTabControl1").SelectedIndex = 0;
-                ui.Click("buttonX_query");
-                ui.ClickRow("dataGridViewX1", 0, twice: true);
+                ui.Open("BA1", "0", "S1");
                 Assert.False(ui.Get<PictureBox>("pictureBox3").Visible);
                 ui.Answers.Enqueue(DialogResult.No);
                 ui.Click("buttonX_audits");
@@ -410,9 +401,7 @@ namespace Check_Barcode.Tests
         {
             using (FormDriver ui = new FormDriver())
             {
-                ui.Batch("BA1", "0", DateTime.Now.ToString(), "S1");
-                ui.Click("buttonX_query");
-                ui.ClickRow("dataGridViewX1", 0, twice: true);
+                ui.Open("BA1", "0", "S1");
                 ui.Click("buttonX_add");
                 Assert.Equal(Today + "001", ui.Text("BILL_NO"));
                 ui.Click("buttonX_Cancel");
