@@ -19,6 +19,8 @@ namespace Check_Barcode.Tests
         {
             File.Delete(Path.Combine(Application.StartupPath, "DB", "Location.mdb"));
             Form = new Input_Excel();
+            // Mono's file dialog hangs in a remembered folder that is gone; open it where Workbooks writes.
+            Get<OpenFileDialog>("openFileDialog1").InitialDirectory = Path.GetTempPath();
             Form.Show();
             Application.DoEvents();
         }
