@@ -612,6 +612,14 @@ namespace Check_Barcode
         }
         #endregion
         #region 页签1的操作
+        //清空查询条件
+        private void buttonX_clear_Click(object sender, EventArgs e)
+        {
+            textBoxX1.Text = "";
+            textBoxX2.Text = "";
+            textBoxX3.Text = "";
+        }
+
         private void buttonX_query_Click(object sender, EventArgs e)
         {
           

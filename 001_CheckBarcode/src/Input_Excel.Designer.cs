@@ -280,6 +280,7 @@ namespace Check_Barcode
             this.buttonX_clear.Name = "buttonX_clear";
             this.buttonX_clear.Size = new System.Drawing.Size(75, 25);
             this.buttonX_clear.Text = "清空";
+            this.buttonX_clear.Click += new System.EventHandler(this.buttonX_clear_Click);
             // 
             // buttonX1
             // 

@@ -96,6 +96,24 @@ namespace Check_Barcode.Tests
         }
 
         [Fact]
+        public void Clear_empties_the_query_boxes()
+        {
+            using (FormDriver ui = new FormDriver())
+            {
+                ui.Batch("BA1", "0", DateTime.Now.AddMinutes(-1).ToString(), "S1");
+                ui.Batch("BA2", "0", DateTime.Now.ToString(), "S2");
+                foreach (string box in new[] { "textBoxX1", "textBoxX2", "textBoxX3" }) ui.Get<TextBox>(box).Text = "BA1";
+                ui.Get<TextBox>("textBoxX3").Text = "and 1=2";
+                ui.Click("buttonX_query");
+                Assert.Empty(Listed(ui));
+                ui.Click("buttonX_clear");
+                Assert.Equal(new[] { "", "", "" }, new[] { ui.Text("textBoxX1"), ui.Text("textBoxX2"), ui.Text("textBoxX3") });
+                ui.Click("buttonX_query");
+                Assert.Equal(new[] { "BA2", "BA1" }, Listed(ui));
+            }
+        }
+
+        [Fact]
         public void Relations_become_sql_conditions()
         {
             using (FormDriver ui = new FormDriver())
