@@ -335,7 +335,7 @@ namespace Check_Barcode
                 string _sql = "select *  from input_data_item A  where A.BILL_NO = '" + (_id + "").Replace("'", "''") + "'";
                 DataTable dt = db1.SelectDataBase(_sql);
                 this.dataGridViewX2.DataSource = null;
-                this.dataGridViewX2.Columns.Clear();//新增时换成了导入列，恢复成明细列（同dataGridViewX3）
+                this.dataGridViewX2.Columns.Clear();//新增或导入时换成了导入列，恢复成明细列（同dataGridViewX3）
                 foreach (DataGridViewColumn col in dataGridViewX3.Columns) this.dataGridViewX2.Columns.Add((DataGridViewColumn)col.Clone());
                 this.dataGridViewX2.Rows.Clear();
                 if (dt.Rows.Count > 0)
@@ -378,6 +378,7 @@ namespace Check_Barcode
             _填充信息(BILL_NO.Text, true);
             _填充从表信息(BILL_NO.Text, false);
             label_status.Text = "修改";
+            _导入数据 = true;//已保存单据的明细已导入
         }
 
 
@@ -515,12 +516,6 @@ namespace Check_Barcode
                         }
                     }
 
-                    if (label_status.Text == "修改")
-                    {
-                        _s = "DELETE FROM input_data_item WHERE BILL_NO='" + dt.Rows[0]["BILL_NO"].ToString().Replace("'", "''") + "'";
-                        db1.ExcuteSQL(_s);
-                        
-                    }
                     if (label_status.Text == "新增")
                     {
                         _sql = _生成SQL插入语句(dt, "input_data");

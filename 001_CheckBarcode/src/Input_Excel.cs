@@ -445,6 +445,11 @@ namespace Check_Barcode
             int rounNum = 0;
             try
             {
+                // In 修改 mode the file replaces the bill's stored lines.
+                if (label_status.Text == "修改")
+                {
+                    db1.ExcuteSQL("DELETE FROM input_data_item WHERE BILL_NO='" + BILL_NO.Text.Replace("'", "''") + "'");
+                }
                 // Each grid row is stored as its own record with a fresh GUID as its ID. If
                 // AddObject throws partway through, the rows before it stay stored, and the import
                 // button stays on.
@@ -480,7 +485,7 @@ namespace Check_Barcode
             }
             DevComponents.DotNetBar.MessageBoxEx.Show("导入成功");
             // The import button is turned off after success so the same rows cannot be added a
-            // second time.
+            // second time; choosing a new file turns it back on.
             _导入数据 = true;
             btn_import_start.Enabled = false;
         }
@@ -503,6 +508,8 @@ namespace Check_Barcode
             FilePath.Text = filePath;
             dt.Clear();
             dt = ImportExcel(filePath, "");//载入excel文件 
+            this.dataGridViewX2.Columns.Clear();//清列
+            initDataView(this.dataGridViewX2, cols2, names2);//导入列
             dataGridViewX2.DataSource = dt;//绑定
             //查重、验证是否已经导入数据库
             Public.FrmProgressBar frm = new Public.FrmProgressBar();//进度条 
@@ -583,12 +590,17 @@ namespace Check_Barcode
                 frm.Close();
             }
             // If any cell is red, both save buttons are turned off so that a batch with bad rows
-            // cannot be stored until a new file is chosen.
+            // cannot be stored until a new file is chosen. A file that passes turns them back on.
             if (!flag)
             {
                 btn_import_start.Enabled = false;
                 buttonX_save.Enabled = false;
                 DevComponents.DotNetBar.MessageBoxEx.Show("发现有问题的数据，请把鼠标移动到红色单元格查看提示！请确认后查询导入");
+            }
+            else
+            {
+                btn_import_start.Enabled = true;
+                buttonX_save.Enabled = true;
             }
         }
 
@@ -606,6 +618,7 @@ namespace Check_Barcode
             OPERATOR.Text = Class1.user;
             CREATE_BY.Text = Class1.user;
             label_status.Text = "新增";
+            _导入数据 = false;//新单据尚未导入
             CREATE_DATE.Text = DateTime.Now.ToString();
             // Columns are rebuilt as 条码 / 最大对比次数 / 备注 so that Import2 can find the cells by those
             // names.

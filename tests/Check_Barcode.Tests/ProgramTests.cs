@@ -208,6 +208,22 @@ namespace Check_Barcode.Tests
                     ui.Get<DataGridView>("dataGridViewX2").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["SN"].Value).OrderBy(v => v));
                 Assert.False(ui.Get<Control>("REMARK").Enabled);
                 Assert.False(ui.Get<Button>("buttonX_save").Enabled);
+
+                // The next batches of the same run: a file with a red cell, then one that imports.
+                NewBatch(ui, "A001");
+                Assert.False(ui.Get<Button>("btn_import_start").Enabled);
+                ui.Click("buttonX_Cancel");
+                NewBatch(ui, "B001", "B002");
+                Assert.True(ui.Get<Button>("buttonX_save").Enabled);
+                ui.Answers.Enqueue(DialogResult.Yes);
+                ui.Click("btn_import_start");
+                ui.Click("buttonX_save");
+                Assert.Equal(new object[] { "B001", "B002" }, ui.Sql("select SN from input_data_item where BILL_NO='" + Today +
+                    "003' order by SN").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+                ui.Click("buttonX_add");
+                ui.Click("buttonX_save");
+                Assert.Equal("请先导入数据！", ui.Messages.Last());
+                Assert.Equal(2, ui.Sql("select * from input_data").Rows.Count);
             }
         }
 
@@ -324,15 +340,11 @@ namespace Check_Barcode.Tests
         }
 
         [Fact]
-        public void Modify_asks_then_updates_the_header()
+        public void Modify_asks_then_updates_the_header_and_an_imported_file_replaces_the_lines()
         {
             using (FormDriver ui = new FormDriver())
             {
-                NewBatch(ui, "A1");
-                ui.Answers.Enqueue(DialogResult.Yes);
-                ui.Click("btn_import_start");
-                ui.Click("buttonX_save");
-
+                ui.Open("BA1", "0", "S1", "S2");
                 ui.Click("buttonX_update");
                 Assert.Equal("修改", ui.Text("label_status"));
                 Assert.True(ui.Get<Control>("REMARK").Enabled);
@@ -344,10 +356,21 @@ namespace Check_Barcode.Tests
 
                 ui.Answers.Enqueue(DialogResult.Yes);
                 ui.Click("buttonX_save");
-                var header = ui.Sql("select * from input_data where BILL_NO='" + Today + "001'").Rows[0];
+                var header = ui.Sql("select * from input_data where BILL_NO='BA1'").Rows[0];
                 Assert.Equal("changed", header["REMARK"]);
                 Assert.Equal("admin", header["UPDATE_BY"]);
                 Assert.Equal("详览", ui.Text("label_status"));
+                Assert.Equal(2, ui.Sql("select * from input_data_item where BILL_NO='BA1'").Rows.Count);
+
+                ui.Click("buttonX_update");
+                ui.FileToOpen = Workbooks.Barcodes("B1");
+                ui.Click("buttonX3");
+                ui.Answers.Enqueue(DialogResult.Yes);
+                ui.Click("btn_import_start");
+                ui.Answers.Enqueue(DialogResult.Yes);
+                ui.Click("buttonX_save");
+                Assert.Equal("B1", ui.Sql("select SN from input_data_item").Rows.Cast<System.Data.DataRow>().Single()[0]);
+                Assert.Equal("1", ui.Sql("select QTY from input_data where BILL_NO='BA1'").Rows[0][0]);
             }
         }
 
