@@ -261,7 +261,7 @@ namespace Check_Barcode
                 return false;
             GetConn();
             // Each call opens its own transaction on the shared manager, then commits or rolls it
-            // back and closes the connection in finally.
+            // back; finally clears it from the manager and closes the connection.
             BeginTransaction();
             OleDbTransaction transaction = GetTransaction();
             OleDbCommand dbcmd = Conn.CreateCommand();
@@ -314,6 +314,7 @@ namespace Check_Barcode
             {
                 transaction.Dispose();
                 dbcmd.Dispose();
+                accessConnManager.transaction = null;//事务已结束，不再留给后续命令
                 CloseConnection();
             }
             return true;
@@ -405,6 +406,7 @@ namespace Check_Barcode
             {
                 transaction.Dispose();
                 dbcmd.Dispose();
+                accessConnManager.transaction = null;//事务已结束，不再留给后续命令
                 CloseConnection();
             }
             return true;

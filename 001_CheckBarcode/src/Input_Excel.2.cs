@@ -407,7 +407,7 @@ namespace Check_Barcode
             var i = db1.ExcuteSQL(_s2);
             _s1 = "DELETE from input_data_item where BILL_NO='" + BILL_NO.Text.Replace("'", "''") + "' ";
             var i2 = db1.ExcuteSQL(_s1);
-            if (i >= 1 && i2 >= 1)
+            if (i >= 1)//单头已删除（没有明细的单据也算成功）
             {
                 System.Windows.Forms.MessageBox.Show("删除成功");
             }
@@ -496,6 +496,8 @@ namespace Check_Barcode
                             idatetime.Read();   //
                             dt.Rows[0]["ID"] = System.Guid.NewGuid().ToString();
                             dt.Rows[0]["CREATE_DATE"] = idatetime["idatetime"];
+                            idatetime.Close();
+                            conn.Close();
                             dt.Rows[0]["CREATE_BY"] = CREATE_BY.Text;
                             dt.Rows[0]["QTY"] = QTY.Text;
                             dt.Rows[0]["STATUS"] = 0;
@@ -670,7 +672,7 @@ namespace Check_Barcode
 
         private void dataGridViewX1_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            int i_temp_row = 100;
+            int i_temp_row = -1;//-1不是任何行的序号，每次点击都加载明细
             if (dataGridViewX1.CurrentRow == null) 
             {
                 return;

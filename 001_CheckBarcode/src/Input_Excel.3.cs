@@ -69,9 +69,9 @@ namespace Check_Barcode
         private void dataGridViewX3_CellClick(object sender, DataGridViewCellEventArgs e)
         {
 
-                // flag is local and starts at 100, so the query runs on every click unless the
-                // current row index is 100.
-                int flag = 100;
+                // flag is local and starts at -1, which is no row's index, so the query runs on
+                // every click.
+                int flag = -1;
                 if (dataGridViewX3.CurrentRow == null) { }
                 else if (flag != dataGridViewX3.CurrentRow.Index)
                 {
@@ -91,7 +91,7 @@ namespace Check_Barcode
             // Switches to the second tab first, then loads the same serial-number records as a
             // single click.
             superTabControl2.SelectedTabIndex = 1;
-                int flag = 100;
+                int flag = -1;
                 if (dataGridViewX3.CurrentRow == null) { }
                 else if (flag != dataGridViewX3.CurrentRow.Index)
                 {

@@ -315,18 +315,23 @@ namespace Check_Barcode
             // whether reading works or fails, or an Excel process is left running.
             rptExcel = new Excel.Application();
             rptExcel.Visible = false;
-            Excel._Workbook xBk = rptExcel.Workbooks._Open(FilePath, missing, missing, missing, missing, missing,
-                missing, missing, missing, missing, missing, missing, missing);
-
-            // Only the first worksheet is read. Excel collections count from 1.
-            Excel._Worksheet xSt = (Excel._Worksheet)xBk.Worksheets[1];
+            Excel._Workbook xBk = null;
+            Excel._Worksheet xSt = null;
             Excel.Range rng = null;
             System.Data.DataTable dt = new System.Data.DataTable();
             Public.FrmProgressBar frm = new Public.FrmProgressBar();//进度条 
             try
             {
+                // The workbook is opened inside the try, so a file that cannot be opened still
+                // ends Excel in the finally block.
+                xBk = rptExcel.Workbooks._Open(FilePath, missing, missing, missing, missing, missing,
+                    missing, missing, missing, missing, missing, missing, missing);
+
+                // Only the first worksheet is read. Excel collections count from 1.
+                xSt = (Excel._Worksheet)xBk.Worksheets[1];
                 int rowCount = xSt.UsedRange.Rows.Count;//行
                 int columnCount = xSt.UsedRange.Columns.Count;//列
+                int firstRow = xSt.UsedRange.Row, firstColumn = xSt.UsedRange.Column;//已用区域的起始行、列
                 //数据检查
                 if (rowCount <= 0) throw new Exception("文件中没有数据记录");
                 if (columnCount <= 0) throw new Exception("字段个数不对");
@@ -337,14 +342,14 @@ namespace Check_Barcode
                     object[] values = new object[columnCount];
                     for (int j = 0; j < columnCount; j++)
                     {
-                        // Cell indexes count from 1, so i + 1 and j + 1 turn the 0-based loop
-                        // counters into sheet coordinates.
-                        rng = xSt.get_Range(xSt.Cells[i + 1, j + 1], xSt.Cells[i + 1, j + 1]);
+                        // The 0-based loop counters are offsets from the used range's first cell,
+                        // so a table that starts below row 1 or right of column A is read whole.
+                        rng = xSt.get_Range(xSt.Cells[i + firstRow, j + firstColumn], xSt.Cells[i + firstRow, j + firstColumn]);
                         values[j] = rng.get_Value(System.Reflection.Missing.Value);
 
                     }
-                    // Row 1 of the sheet becomes the column names, so a sheet with n used rows
-                    // gives n - 1 data rows.
+                    // The used range's first row becomes the column names, so a sheet with n used
+                    // rows gives n - 1 data rows.
                     if (i == 0)//第一行用作标题
                     {
                         for (int j = 0; j < values.Length; j++)
@@ -390,8 +395,8 @@ namespace Check_Barcode
                 // Excel process ends even if Quit does not close it.
                 KillSpecialExcel();
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(rptExcel);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xSt);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xBk);
+                if (xSt != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(xSt);
+                if (xBk != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(xBk);
                 GC.Collect();
             }
             return dt;
@@ -584,6 +589,7 @@ namespace Check_Barcode
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                flag = false;//未检查完的行不能导入
             }
             finally
             {

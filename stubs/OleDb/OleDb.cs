@@ -137,7 +137,7 @@ namespace System.Data.OleDb
 
         public OleDbTransaction BeginTransaction()
         {
-            return new OleDbTransaction(OleDbException.Run(() => Connection.BeginTransaction()));
+            return new OleDbTransaction(OleDbException.Run(() => Connection.BeginTransaction()), this);
         }
 
         public void Close()
@@ -155,19 +155,25 @@ namespace System.Data.OleDb
     {
         private readonly SqliteTransaction transaction;
 
-        internal OleDbTransaction(SqliteTransaction transaction)
+        /// <summary>The connection it runs on; null once committed or rolled back.</summary>
+        internal OleDbConnection Connection;
+
+        internal OleDbTransaction(SqliteTransaction transaction, OleDbConnection connection)
         {
             this.transaction = transaction;
+            Connection = connection;
         }
 
         public void Commit()
         {
             OleDbException.Run(() => { transaction.Commit(); return 0; });
+            Connection = null;
         }
 
         public void Rollback()
         {
             OleDbException.Run(() => { transaction.Rollback(); return 0; });
+            Connection = null;
         }
 
         public void Dispose()
@@ -193,7 +199,8 @@ namespace System.Data.OleDb
 
     /// <summary>
     /// SQLite keeps a transaction for the whole connection, so a command runs inside the
-    /// connection's pending transaction whether or not Transaction is set.
+    /// connection's pending transaction whether or not Transaction is set. As in OleDb, a
+    /// Transaction that has completed or belongs to another connection is refused.
     /// </summary>
     public class OleDbCommand : IDisposable
     {
@@ -215,6 +222,8 @@ namespace System.Data.OleDb
 
         internal SqliteCommand Build()
         {
+            if (Transaction != null && Transaction.Connection != Connection)
+                throw new InvalidOperationException("The transaction is either not associated with the current connection or has been completed.");
             SqliteCommand command = Connection.Connection.CreateCommand();
             command.CommandText = CommandText;
             command.Parameters.AddRange(Parameters.ToArray());

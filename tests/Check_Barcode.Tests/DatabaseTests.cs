@@ -34,6 +34,7 @@ namespace Check_Barcode.Tests
             DBAccessOperater db = NewDatabase();
             Assert.True(db.AddObject(Item("1")));
             Assert.True(db.AddObject(Item("2"), new[] { "remark", "SN" }));
+            Assert.True(db.CheckSQL("select * from input_data_item where ID='2'"));
             Assert.False(db.AddObject(null));
             DataTable rows = db.SelectDataBase("select * from input_data_item order by ID");
             Assert.Equal(new object[] { "1", "B1", "S1", null, null, null, null, null, null, "r" }, Values(rows.Rows[0]));

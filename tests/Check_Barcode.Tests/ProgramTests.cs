@@ -256,6 +256,12 @@ namespace Check_Barcode.Tests
                 Assert.StartsWith("发现有问题的数据", ui.Messages.Last());
                 Assert.False(ui.Get<Button>("btn_import_start").Enabled);
                 Assert.False(ui.Get<Button>("buttonX_save").Enabled);
+
+                // A sheet whose table starts in column B is read from its used range.
+                ui.FileToOpen = Workbooks.Write("shifted.xlsx", new object[] { null, "条码", "最大对比次数", "备注" }, new object[] { null, "A2", 3.0, "r" });
+                ui.Click("buttonX3");
+                Assert.Equal(new object[] { "A2", "3", "r" }, grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()));
+                Assert.True(ui.Get<Button>("btn_import_start").Enabled);
             }
         }
 
