@@ -63,13 +63,15 @@ namespace Public
             {
                 //打开标签的操作全是消耗资源和打印速度的操作
                 //增加缓存判断标签--明显提高打印速度
-                if (lbl.ActiveDocument == null || lbl.ActiveDocument.FullName != lblPath)
+                if (lbl.ActiveDocument == null ||
+                    lbl.ActiveDocument.Printer.Name != _cboPrinters || //打印机切换的时候
+                    lbl.ActiveDocument.FullName != lblPath)
                 {
-                    // Recycles the whole LabelManager2 instance when the cached document no longer
-                    // matches: every document is closed first so Quit does not stop on unsaved
+                    // Recycles the whole LabelManager2 instance when the cached document or its printer
+                    // no longer matches: every document is closed first so Quit does not stop on unsaved
                     // changes, then a new application object is created and the template reopened.
-                    // This is the slow path; while the same template stays active it is skipped
-                    // and the open document is reused.
+                    // This is the slow path; while the same template and printer stay active it is
+                    // skipped and the open document is reused.
                     lbl.Documents.CloseAll(true);
                     lbl.Quit();
 

@@ -62,8 +62,8 @@ namespace Public
                 if (excelAppliction != null)
                 {
                     // Unsaved changes are discarded, because Close(false) never saves. Call Save
-                    // first to keep them.
-                    if (!workBook.Saved)
+                    // first to keep them. Without an opened workbook there is nothing to close.
+                    if (workBook != null && !workBook.Saved)
                     {
                         this.Close(false);
                     }
@@ -410,38 +410,47 @@ namespace Public
             conn.Open();
             OleDbCommand cmd = new OleDbCommand();
             cmd.Connection = conn;
-            foreach (DataRow dr in dt.Rows)
+            try
             {
-                StringBuilder sb = new StringBuilder();
-                // Jet addresses a worksheet as a table with a trailing $. For example, sheet
-                // "Data" becomes [Data$].
-                sb.AppendFormat(@"INSERT INTO {0} (", QuoteName(sheetName + "$"));
-                for (int i = 0; i < dt.Columns.Count; i++)
+                foreach (DataRow dr in dt.Rows)
                 {
-                    if (i < dt.Columns.Count - 1)
-                        sb.Append(QuoteName(dt.Columns[i].ColumnName) + ",");
-                    else
-                        sb.Append(QuoteName(dt.Columns[i].ColumnName) + ") VALUES (");
+                    StringBuilder sb = new StringBuilder();
+                    // Jet addresses a worksheet as a table with a trailing $. For example, sheet
+                    // "Data" becomes [Data$].
+                    sb.AppendFormat(@"INSERT INTO {0} (", QuoteName(sheetName + "$"));
+                    for (int i = 0; i < dt.Columns.Count; i++)
+                    {
+                        if (i < dt.Columns.Count - 1)
+                            sb.Append(QuoteName(dt.Columns[i].ColumnName) + ",");
+                        else
+                            sb.Append(QuoteName(dt.Columns[i].ColumnName) + ") VALUES (");
+                    }
+                    for (int i = 0; i < dt.Columns.Count; i++)
+                    {
+                        // OLE DB binds ? placeholders by position, not by name. Parameters must
+                        // therefore be added in column order, e.g. INSERT INTO [Data$] ([A],[B])
+                        // VALUES (?,?);
+                        if (i < dt.Columns.Count - 1)
+                            sb.Append("?,");
+                        else
+                            sb.Append("?);");
+                    }
+                    // The command object is reused for every row, so the previous row's parameters are
+                    // removed first.
+                    cmd.Parameters.Clear();
+                    for (int i = 0; i < dt.Columns.Count; i++)
+                    {
+                        cmd.Parameters.Add(dt.Columns[i].ColumnName, dr[i]);
+                    }
+                    cmd.CommandText = sb.ToString();
+                    cmd.ExecuteNonQuery();
                 }
-                for (int i = 0; i < dt.Columns.Count; i++)
-                {
-                    // OLE DB binds ? placeholders by position, not by name. Parameters must
-                    // therefore be added in column order, e.g. INSERT INTO [Data$] ([A],[B])
-                    // VALUES (?,?);
-                    if (i < dt.Columns.Count - 1)
-                        sb.Append("?,");
-                    else
-                        sb.Append("?);");
-                }
-                // The command object is reused for every row, so the previous row's parameters are
-                // removed first.
-                cmd.Parameters.Clear();
-                for (int i = 0; i < dt.Columns.Count; i++)
-                {
-                    cmd.Parameters.Add(dt.Columns[i].ColumnName, dr[i]);
-                }
-                cmd.CommandText = sb.ToString();
-                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                //释放命令和连接，文件不再被占用
+                cmd.Dispose();
+                conn.Close();
             }
 
         }

@@ -50,6 +50,10 @@ namespace Public
                 ISheet sheet = book.GetSheetAt(0);
                 //取到第一行的表头
                 IRow headerRow = sheet.GetRow(sheet.FirstRowNum);
+                if (headerRow == null)//第一个sheet没有行
+                {
+                    return dt;
+                }
                 List<int> values = new List<int>();
                 //遍历一行的单元格，创建列名,记录有效单元格
                 for (int j = 0; j < headerRow.LastCellNum; j++)

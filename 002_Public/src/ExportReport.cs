@@ -103,10 +103,12 @@ namespace Public
             }
 
             // An empty table shows a message and returns after the application has already been
-            // started. No Quit or Kill runs on this path.
+            // started, so it is quit and killed here.
             if (dt == null || dt.Rows.Count <= 0)
             {
                 MessageBox.Show("没有数据", "系统提示");
+                rptExcel.Quit();
+                KillSpecialExcel();
                 return;
             }
 
@@ -172,7 +174,7 @@ namespace Public
 
             // Borders cover the header row through the last data row, rLength + 2.
             worksheet.get_Range(worksheet.Cells[2, 1], worksheet.Cells[rLength + 2, cLength]).Borders.LineStyle = 1;
-            worksheet.get_Range(worksheet.Cells[2, 1], worksheet.Cells[rLength, cLength]).Columns.AutoFit();
+            worksheet.get_Range(worksheet.Cells[2, 1], worksheet.Cells[rLength + 2, cLength]).Columns.AutoFit();
 
             Thread.CurrentThread.CurrentCulture = currentCI;
 
@@ -187,6 +189,7 @@ namespace Public
             }
             catch (Exception ex)
             {
+                frmProgressBar.Close();
                 MessageBox.Show("导出文件出错，文件可能正被打开，具体原因：" + ex.Message, "出错信息");
             }
             finally
@@ -224,6 +227,8 @@ namespace Public
             if (dt == null || dt.Rows.Count <= 0)
             {
                 MessageBox.Show("没有数据", "系统提示");
+                rptExcel.Quit();
+                KillSpecialExcel();
                 return;
             }
 
@@ -305,7 +310,7 @@ namespace Public
 
             worksheet.get_Range(worksheet.Cells[2, 1], worksheet.Cells[rLength + 2, m]).Borders.LineStyle = 1;
 
-            worksheet.get_Range(worksheet.Cells[2, 1], worksheet.Cells[rLength, m]).Columns.AutoFit();
+            worksheet.get_Range(worksheet.Cells[2, 1], worksheet.Cells[rLength + 2, m]).Columns.AutoFit();
 
             Thread.CurrentThread.CurrentCulture = currentCI;
 
@@ -320,6 +325,7 @@ namespace Public
             }
             catch (Exception ex)
             {
+                frmProgressBar.Close();
                 MessageBox.Show("导出文件出错，文件可能正被打开，具体原因：" + ex.Message, "出错信息", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
@@ -350,6 +356,8 @@ namespace Public
             if (dt == null || dt.Rows.Count <= 0)
             {
                 MessageBox.Show("没有数据", "系统提示");
+                rptExcel.Quit();
+                KillSpecialExcel();
                 return;
             }
 
@@ -420,7 +428,7 @@ namespace Public
             // Extend the text format over the header row as well, so row 1 through the last data
             // row share one format.
             worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[rLength + 1, m]).NumberFormat = "@";
-            worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[rLength, m]).Columns.AutoFit();
+            worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[rLength + 1, m]).Columns.AutoFit();
 
             Thread.CurrentThread.CurrentCulture = currentCI;
 
@@ -435,6 +443,7 @@ namespace Public
             }
             catch (Exception ex)
             {
+                frmProgressBar.Close();
                 MessageBox.Show("导出文件出错，文件可能正被打开，具体原因：" + ex.Message, "出错信息", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
@@ -525,6 +534,7 @@ namespace Public
             }
             catch (Exception ex)
             {
+                frmProgressBar.Close();
                 MessageBox.Show("导出文件出错，文件可能正被打开，具体原因：" + ex.Message, "出错信息");
             }
             finally
@@ -673,7 +683,7 @@ namespace Public
                     writer.WriteLine();
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex) { throw ex; }
             finally
             {
                 writer.Flush();
@@ -790,8 +800,8 @@ namespace Public
             Excel.Workbook xlWorkBook = rptExcel.Workbooks._Open(FilePath,
                 missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
 
-            Excel.Worksheet xlWorkSheet = (Excel.Worksheet)xlWorkBook.Worksheets[1];
-            //只能是sheet1
+            //sheet名字为空时取第一个sheet
+            Excel.Worksheet xlWorkSheet = (Excel.Worksheet)xlWorkBook.Worksheets[string.IsNullOrEmpty(sheetname) ? (object)1 : sheetname];
 
             Excel.Range rngStart = null;
             DataTable table = new DataTable();
@@ -800,10 +810,11 @@ namespace Public
 
             try
             {
-                // UsedRange may not start at cell A1, yet cells are read from A1. If leading rows
-                // or columns are empty, trailing data is cut off.
+                // UsedRange may not start at cell A1, so cells are read from its first row and
+                // column.
                 int rows = xlWorkSheet.UsedRange.Rows.Count;
                 int cols = xlWorkSheet.UsedRange.Columns.Count;
+                int firstRow = xlWorkSheet.UsedRange.Row, firstColumn = xlWorkSheet.UsedRange.Column;
 
                 if (rows <= 0)
                     throw new Exception("文件中没有数据记录");
@@ -821,7 +832,7 @@ namespace Public
                     {
                         // The sheet is read one cell at a time with one COM call each, so time
                         // grows with rows times columns.
-                        rngStart = xlWorkSheet.Range[xlWorkSheet.Cells[i + 1, ct + 1], xlWorkSheet.Cells[i + 1, ct + 1]];
+                        rngStart = xlWorkSheet.Range[xlWorkSheet.Cells[i + firstRow, ct + firstColumn], xlWorkSheet.Cells[i + firstRow, ct + firstColumn]];
 
                         content[ct] = rngStart.Value;
                     }

@@ -88,8 +88,8 @@ namespace Public
                 MessageBox.Show("模版上没有可打印字段", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
-            // Fields whose names are not keys in the table are skipped. Matching fields are only
-            // written to the console here, and their values are not assigned from the table.
+            // Fields whose names are not keys in the table are skipped. Matching fields get the
+            // table's value and are written to the console.
             for (int i = 0; i < fs.Count; i++)
             {
                 LabelView.ILabelField item = fs.Item(i) as LabelView.ILabelField;
@@ -97,6 +97,7 @@ namespace Public
                 {
                     continue;
                 }
+                item.Value = Convert.ToString(hTable[item.Name]);
 
                 System.Console.WriteLine("item.DataSource:" + item.DataSource+" item.Name:" + item.Name+" : " + item.Value);
             }
@@ -127,6 +128,7 @@ namespace Public
             hTable.Add("TH009", "TH009");
             lp.PrintLabel(path, hTable, 1, true, false);
             lp.Print(1);
+            lp.Dispose();
         }
         public bool Print(int PrintQty)
         {
@@ -196,18 +198,20 @@ namespace Public
             if (string.IsNullOrEmpty(lblPath))
             {
                 MessageBox.Show("模版路径为空或不存在", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                lbl.Quit();
                 return false;
             }
             else if (hTable == null || hTable.Count <= 0)
             {
                 MessageBox.Show("没有可打印数据", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                lbl.Quit();
                 return false;
             }
 
-            lbl.Documents.Open(lblPath, false);
-            doc = lbl.ActiveDocument;
             try
             {
+                lbl.Documents.Open(lblPath, false);
+                doc = lbl.ActiveDocument;
 
                 foreach (string key in hTable.Keys)
                 {
@@ -234,8 +238,8 @@ namespace Public
             }
             finally
             {
-                // Runs on success and on failure, so the application is closed even when a
-                // variable or the print step throws.
+                // Runs on success and on failure, so the application is closed even when the
+                // template, a variable or the print step throws.
                 lbl.Quit();
             }
             return true;

@@ -46,6 +46,7 @@ namespace Check_Barcode.Tests
                 Assert.Equal("1", dt.Rows[0]["A"]);
                 Assert.Equal("2", dt.Rows[0]["Columns1"]);
                 Assert.Equal("y", dt.Rows[1]["C"]);
+                Assert.Empty(ExcelHelperForNPOI.ExcelToTable(Workbooks.Write("empty" + ext)).Columns);
             }
             string other = Temp("list.csv");
             File.WriteAllText(other, "A");
@@ -106,6 +107,7 @@ namespace Check_Barcode.Tests
             Assert.Equal(0xEF, File.ReadAllBytes(tab)[0]);
             Assert.Equal("输出文本文件路径不能为空！", Assert.Throws<Exception>(() => ExportReport.INSTANCE().导出文本(dt, null, cols)).Message);
             Assert.Throws<Exception>(() => ExportReport.INSTANCE().导出文本IMEI_NETCODE(dt, null, cols));
+            Assert.Throws<ArgumentException>(() => ExportReport.INSTANCE().导出文本IMEI_NETCODE(dt, comma, new[] { "SN", "NONE" }));
             Assert.Throws<Exception>(() => ExportReport.INSTANCE().导出文本_ENDTRIM(dt, null, cols));
         }
 
@@ -149,6 +151,8 @@ namespace Check_Barcode.Tests
                 Assert.Equal("没有可打印数据", dialogs.Messages.Last());
                 Assert.False(new CodeSoftPrt().PrintLabel("", values, 1));
                 Assert.Equal("模版路径为空或不存在", dialogs.Messages.Last());
+                Assert.False(new CodeSoftPrt().PrintLabel(template + ".missing", values, 1));
+                Assert.StartsWith("错误:", dialogs.Messages.Last());
                 Assert.Equal(6, File.ReadAllLines(template + ".spool").Length);
             }
         }
@@ -163,7 +167,8 @@ namespace Check_Barcode.Tests
                 Assert.True(printer.PrintLabel(template, new Hashtable { { "SN", "A1" } }, 1, "P1"));
                 string msg;
                 Assert.True(printer.PrintLabel(template, new Hashtable { { "SN", "A2" } }, 1, "P2", out msg));
-                Assert.Equal(new[] { "[P1]", "SN=A1", "QTY=", "[P2]", "SN=A2", "QTY=" }, File.ReadAllLines(template + ".spool"));
+                Assert.True(printer.PrintLabel(template, new Hashtable { { "SN", "A3" } }, 1, "P3"));
+                Assert.Equal(new[] { "[P1]", "SN=A1", "QTY=", "[P2]", "SN=A2", "QTY=", "[P3]", "SN=A3", "QTY=" }, File.ReadAllLines(template + ".spool"));
 
                 Assert.False(printer.PrintLabel(template, new Hashtable { { "SN", "A1" } }, 1, ""));
                 Assert.Equal("请选择指定的打印机", dialogs.Messages.Last());
@@ -174,7 +179,7 @@ namespace Check_Barcode.Tests
                 Assert.False(printer.PrintLabel(template, new Hashtable(), 1, "P2", out msg));
                 Assert.Equal("没有可打印数据", msg);
                 printer.Quit();
-                Assert.Equal(6, File.ReadAllLines(template + ".spool").Length);
+                Assert.Equal(9, File.ReadAllLines(template + ".spool").Length);
             }
         }
     }
