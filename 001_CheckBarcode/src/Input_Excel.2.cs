@@ -406,7 +406,7 @@ namespace Check_Barcode
             string _s2 = "DELETE FROM input_data WHERE BILL_NO='" + BILL_NO.Text.Replace("'", "''") + "' ";
             var i = db1.ExcuteSQL(_s2);
             _s1 = "DELETE from input_data_item where BILL_NO='" + BILL_NO.Text.Replace("'", "''") + "' ";
-            var i2 = db1.ExcuteSQL(_s1);
+            db1.ExcuteSQL(_s1);
             if (i >= 1)//单头已删除（没有明细的单据也算成功）
             {
                 System.Windows.Forms.MessageBox.Show("删除成功");
