@@ -144,9 +144,9 @@ namespace Check_Barcode
         {
             GetConn();
             DataSet ds = new DataSet();
-            OleDbDataAdapter olddapter = new OleDbDataAdapter(sql, Conn);
-            olddapter.SelectCommand.CommandTimeout = _TimeOut;
-            olddapter.Fill(ds);
+            OleDbDataAdapter adapter = new OleDbDataAdapter(sql, Conn);
+            adapter.SelectCommand.CommandTimeout = _TimeOut;
+            adapter.Fill(ds);
 
             // Only the first result table is returned.
             return ds.Tables[0];

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Check_Barcode;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using DevComponents.DotNetBar;
@@ -69,18 +68,18 @@ namespace Check_Barcode
         private void dataGridViewX3_CellClick(object sender, DataGridViewCellEventArgs e)
         {
 
-                // flag is local and starts at -1, which is no row's index, so the query runs on
+                // i_temp_row starts at -1, which is no row's index, so the query runs on
                 // every click.
-                int flag = -1;
+                int i_temp_row = -1;
                 if (dataGridViewX3.CurrentRow == null) { }
-                else if (flag != dataGridViewX3.CurrentRow.Index)
+                else if (i_temp_row != dataGridViewX3.CurrentRow.Index)
                 {
-                    flag = dataGridViewX3.CurrentRow.Index;
-                    string pachigfff = "select *  from data A  where A.mac2 = '" +
+                    i_temp_row = dataGridViewX3.CurrentRow.Index;
+                    string _sql = "select *  from data A  where A.mac2 = '" +
                          dataGridViewX3.CurrentRow.Cells["SN"].Value.ToString().Replace("'", "''") + "'";
-                    System.Data.DataTable dt1 = db1.SelectDataBase(pachigfff);
+                    System.Data.DataTable dt1 = db1.SelectDataBase(_sql);
                     dataGridViewX4.DataSource = dt1;
-                    flag = dataGridViewX3.CurrentRow.Index;
+                    i_temp_row = dataGridViewX3.CurrentRow.Index;
 
                 }
             
@@ -91,16 +90,16 @@ namespace Check_Barcode
             // Switches to the second tab first, then loads the same serial-number records as a
             // single click.
             superTabControl2.SelectedTabIndex = 1;
-                int flag = -1;
+                int i_temp_row = -1;
                 if (dataGridViewX3.CurrentRow == null) { }
-                else if (flag != dataGridViewX3.CurrentRow.Index)
+                else if (i_temp_row != dataGridViewX3.CurrentRow.Index)
                 {
-                    flag = dataGridViewX3.CurrentRow.Index;
-                    string pachigfff = "select *  from data A  where A.mac2 = '" +
+                    i_temp_row = dataGridViewX3.CurrentRow.Index;
+                    string _sql = "select *  from data A  where A.mac2 = '" +
                                        dataGridViewX3.CurrentRow.Cells["SN"].Value.ToString().Replace("'", "''") + "'";
-                    System.Data.DataTable dt1 = db1.SelectDataBase(pachigfff);
+                    System.Data.DataTable dt1 = db1.SelectDataBase(_sql);
                     dataGridViewX4.DataSource = dt1;
-                    flag = dataGridViewX3.CurrentRow.Index;
+                    i_temp_row = dataGridViewX3.CurrentRow.Index;
 
                 }
             
@@ -118,7 +117,7 @@ namespace Check_Barcode
             {
                 DataGridView dgv = dataGridViewX4;
                 Rectangle rectangle = new Rectangle(e.RowBounds.Location.X, Convert.ToInt32(e.RowBounds.Location.Y + (e.RowBounds.Height - (dgv.RowHeadersDefaultCellStyle.Font.Size)) / 2f), dgv.RowHeadersWidth - 4, e.RowBounds.Height);
-                TextRenderer.DrawText((IDeviceContext)e.Graphics, (e.RowIndex + 1).ToString(), dgv.RowHeadersDefaultCellStyle.Font, rectangle, dgv.RowHeadersDefaultCellStyle.ForeColor, TextFormatFlags.Right);
+                TextRenderer.DrawText(e.Graphics, (e.RowIndex + 1).ToString(), dgv.RowHeadersDefaultCellStyle.Font, rectangle, dgv.RowHeadersDefaultCellStyle.ForeColor, TextFormatFlags.Right);
             }
             catch (Exception ex)
             {

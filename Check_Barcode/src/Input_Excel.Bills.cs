@@ -21,7 +21,7 @@ namespace Check_Barcode
         public void _填充匹配文本框(Control _Control, DataRow dt_r, string _ColumnName, bool _Enabled)
         {
            
-            String ns;
+            string typeName;
             foreach (Control obj in _Control.Controls)
             {
                 if (obj.Controls.Count > 0)  //控件组内有控件
@@ -38,65 +38,65 @@ namespace Check_Barcode
                         }
                         else { obj.Enabled = false; }
 
-                        ns = obj.GetType().Name;
-                        if (ns.StartsWith("TextBox") || ns.StartsWith("Label"))
+                        typeName = obj.GetType().Name;
+                        if (typeName.StartsWith("TextBox") || typeName.StartsWith("Label"))
                         {
                             obj.Text = dt_r[_ColumnName] + "";
                         }
-                        else if (ns.StartsWith("DataWindow"))
+                        else if (typeName.StartsWith("DataWindow"))
                         {
                             obj.Text = dt_r[_ColumnName] + "";
                         }
-                        else if (ns.StartsWith("ComboBox"))
+                        else if (typeName.StartsWith("ComboBox"))
                         {
                             obj.Text = dt_r[_ColumnName] + "";
                         }
-                        else if (ns.StartsWith("ComboBoxEx"))
+                        else if (typeName.StartsWith("ComboBoxEx"))
                         {
                             obj.Text = dt_r[_ColumnName] + "";
                         }
-                        else if (ns.StartsWith("CheckBoxX"))
+                        else if (typeName.StartsWith("CheckBoxX"))
                         {
                             if (dt_r[_ColumnName] + "" == "0" || dt_r[_ColumnName] + "" == "") (obj as CheckBoxX).Checked = false;
                             else if (dt_r[_ColumnName] + "" == "1") (obj as CheckBoxX).Checked = true;
                             else
-                                MessageBox.Show("字段:" + obj.Name + "赋值失败! 无法给类型为" + ns + "的控件赋值：" + dt_r[_ColumnName]);
+                                MessageBox.Show("字段:" + obj.Name + "赋值失败! 无法给类型为" + typeName + "的控件赋值：" + dt_r[_ColumnName]);
                         }
-                        else if (ns.StartsWith("CheckBoxX"))
+                        else if (typeName.StartsWith("CheckBoxX"))
                         {
                             if (dt_r[_ColumnName] + "" == "0" || dt_r[_ColumnName] + "" == "") (obj as CheckBoxX).Checked = false;
                             else if (dt_r[_ColumnName] + "" == "1") (obj as CheckBoxX).Checked = true;
                             else
-                                MessageBox.Show("字段:" + obj.Name + "赋值失败! 无法给类型为" + ns + "的控件赋值：" + dt_r[_ColumnName]);
+                                MessageBox.Show("字段:" + obj.Name + "赋值失败! 无法给类型为" + typeName + "的控件赋值：" + dt_r[_ColumnName]);
                         }
-                        else if (ns.StartsWith("SwitchButton"))
+                        else if (typeName.StartsWith("SwitchButton"))
                         {
                             if (dt_r[_ColumnName] + "" == "0" || dt_r[_ColumnName] + "" == "") (obj as SwitchButton).Value = false;
                             else if (dt_r[_ColumnName] + "" == "1") (obj as SwitchButton).Value = true;
                             else
-                            MessageBox.Show("字段:" + obj.Name + "赋值失败!无法给类型为" + ns + "的控件赋值：" + dt_r[_ColumnName]);
+                            MessageBox.Show("字段:" + obj.Name + "赋值失败!无法给类型为" + typeName + "的控件赋值：" + dt_r[_ColumnName]);
                         }
-                        else if (ns.StartsWith("DateTimePicker"))
+                        else if (typeName.StartsWith("DateTimePicker"))
                         {
                             if (dt_r[_ColumnName] + "" == "") (obj as DateTimePicker).Text = "";
                             else (obj as DateTimePicker).Value = Convert.ToDateTime(dt_r[_ColumnName]);
                         }
-                        else if (ns.StartsWith("DateTimeInput"))
+                        else if (typeName.StartsWith("DateTimeInput"))
                         {
                             if (dt_r[_ColumnName] + "" == "") (obj as DevComponents.Editors.DateTimeAdv.DateTimeInput).Text = "";
                             else (obj as DevComponents.Editors.DateTimeAdv.DateTimeInput).Value = Convert.ToDateTime(dt_r[_ColumnName]);
                         }
-                        else if (ns.StartsWith("IntegerInput"))
+                        else if (typeName.StartsWith("IntegerInput"))
                         {
                             (obj as DevComponents.Editors.IntegerInput).Value = Convert.ToInt32(dt_r[_ColumnName]);
                         }
-                        else if (ns.StartsWith("DoubleInput"))
+                        else if (typeName.StartsWith("DoubleInput"))
                         {
                             (obj as DevComponents.Editors.DoubleInput).Value = Convert.ToDouble(dt_r[_ColumnName]);
                         }
                         else
                         {
-                            MessageBox.Show(_ColumnName + "赋值失败！当前封装的方法函数不支持：" + ns + " 控件！");
+                            MessageBox.Show(_ColumnName + "赋值失败！当前封装的方法函数不支持：" + typeName + " 控件！");
                         }
                         break;
                     }
@@ -118,15 +118,14 @@ namespace Check_Barcode
             string s_最大值 = string.Empty;
             string _前缀年月 = _单据前缀 + System.DateTime.Now.ToString("yyMMdd");
             string ssql = "select  max(billno) from SYS_BILLNO where billno like '" + _前缀年月 + "%' and type='" + _单据类型 + "'   ";
-            string dt = "";
-            dt = Convert.ToString(db1.GetColumnObject(ssql));
-            if (string.IsNullOrEmpty(dt.ToString()))
+            string _最大单号 = Convert.ToString(db1.GetColumnObject(ssql));
+            if (string.IsNullOrEmpty(_最大单号))
             {
                 s_最大值 = _前缀年月 + _最大值.ToString().PadLeft(3, '0');
             }
             else
             {
-                _最大值 = Convert.ToInt32(dt.ToString().Substring(_前缀年月.Length)) + _序号;
+                _最大值 = Convert.ToInt32(_最大单号.Substring(_前缀年月.Length)) + _序号;
             }
             _CreatBillNo = _前缀年月 + _最大值.ToString().PadLeft(3, '0');
             string _s1 = "insert into SYS_BILLNO (BILLNO,TYPE,CreateTime) values('" + _CreatBillNo + "','" + _单据类型 + "','" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')";
@@ -153,7 +152,7 @@ namespace Check_Barcode
         /// <param name="_ColumnName">从上层控件遍历这个控件名字下的所有控件</param>
         public void _获取文本框值(Control _Control, DataRow dt_r, string _ColumnName)
         {
-            string ns;
+            string typeName;
             foreach (Control obj in _Control.Controls)
             {
                 if (obj.Controls.Count > 0)  //控件组内有控件
@@ -164,47 +163,47 @@ namespace Check_Barcode
                 {
                     if (obj.Name == _ColumnName)
                     {
-                        ns = obj.GetType().Name;
-                        if (ns.StartsWith("TextBox") || ns.StartsWith("Label"))
+                        typeName = obj.GetType().Name;
+                        if (typeName.StartsWith("TextBox") || typeName.StartsWith("Label"))
                         {
                             if (obj.Text + "" != "") dt_r[_ColumnName] = obj.Text;
                             else continue;
                         }
-                        else if (ns.StartsWith("ComboBox"))
+                        else if (typeName.StartsWith("ComboBox"))
                         {
                             dt_r[_ColumnName] = (obj as ComboBox).Text;
                         }
-                        else if (ns.StartsWith("CheckBoxX"))
+                        else if (typeName.StartsWith("CheckBoxX"))
                         {
                             dt_r[_ColumnName] = (obj as CheckBoxX).Checked == true ? 1 : 0;
                         }
-                        else if (ns.StartsWith("CheckBox"))
+                        else if (typeName.StartsWith("CheckBox"))
                         {
                             dt_r[_ColumnName] = (obj as CheckBox).Checked == true ? 1 : 0;
                         }
-                        else if (ns.StartsWith("SwitchButton"))
+                        else if (typeName.StartsWith("SwitchButton"))
                         {
                             dt_r[_ColumnName] = (obj as SwitchButton).Value == true ? 1 : 0;
                         }
-                        else if (ns.StartsWith("DateTimePicker"))
+                        else if (typeName.StartsWith("DateTimePicker"))
                         {
                             dt_r[_ColumnName] = (obj as DateTimePicker).Value;
                         }
-                        else if (ns.StartsWith("DateTimeInput"))
+                        else if (typeName.StartsWith("DateTimeInput"))
                         {
                             dt_r[_ColumnName] = (obj as DevComponents.Editors.DateTimeAdv.DateTimeInput).Value;
                         }
-                        else if (ns.StartsWith("IntegerInput"))
+                        else if (typeName.StartsWith("IntegerInput"))
                         {
                             dt_r[_ColumnName] = (obj as DevComponents.Editors.IntegerInput).Value;
                         }
-                        else if (ns.StartsWith("DoubleInput"))
+                        else if (typeName.StartsWith("DoubleInput"))
                         {
                             dt_r[_ColumnName] = (obj as DevComponents.Editors.DoubleInput).Value;
                         }
                         else
                         {
-                            MessageBox.Show(_ColumnName + "赋值失败！当前封装的方法函数不支持：" + ns + " 控件！");
+                            MessageBox.Show(_ColumnName + "赋值失败！当前封装的方法函数不支持：" + typeName + " 控件！");
                             continue;
                         }
                         break;
@@ -232,15 +231,15 @@ namespace Check_Barcode
                 {
                     continue;
                 }
-                if (dc.DataType.Name.ToString() == "String")
+                if (dc.DataType.Name == "String")
                 {
                     _sql_s1 = _sql_s1 + dc.ColumnName + "='" + dt_ii.Rows[0][dc.ColumnName].ToString().Replace("'", "''") + "'" + ",";
                 }
-                else if (dc.DataType.Name.ToString() == "DateTime")
+                else if (dc.DataType.Name == "DateTime")
                 {
                     _sql_s1 = _sql_s1 + dc.ColumnName + "='" + dt_ii.Rows[0][dc.ColumnName].ToString().Replace("'", "''") + "'" + ",";
                 }
-                else if (dc.DataType.Name.ToString() == "Decimal")
+                else if (dc.DataType.Name == "Decimal")
                 {
                     _sql_s1 = _sql_s1 + dc.ColumnName + "=" + dt_ii.Rows[0][dc.ColumnName] + "" + ",";
                 }
@@ -280,15 +279,15 @@ namespace Check_Barcode
                 {
                     continue;
                 }
-                if (dc.DataType.Name.ToString() == "String")
+                if (dc.DataType.Name == "String")
                 {
                     _sql_s2 = _sql_s2 + "'" + dt_u.Rows[0][dc.ColumnName].ToString().Replace("'", "''") + "'" + ",";
                 }
-                else if (dc.DataType.Name.ToString() == "DateTime")
+                else if (dc.DataType.Name == "DateTime")
                 {
                     _sql_s2 = _sql_s2 + "'" + dt_u.Rows[0][dc.ColumnName].ToString().Replace("'", "''") + "'" + ",";
                 }
-                else if (dc.DataType.Name.ToString() == "Decimal")
+                else if (dc.DataType.Name == "Decimal")
                 {
                     _sql_s2 = _sql_s2 + dt_u.Rows[0][dc.ColumnName] + "" + ",";
                 }
@@ -368,8 +367,8 @@ namespace Check_Barcode
 
             if (!string.IsNullOrEmpty(BILL_NO.Text))
             {
-                string dt = "SELECT STATUS FROM input_data WHERE BILL_NO='" + BILL_NO.Text.Replace("'", "''") + "'";
-                if (db1.GetColumnObject(dt).ToString() == "1")
+                string _s1 = "SELECT STATUS FROM input_data WHERE BILL_NO='" + BILL_NO.Text.Replace("'", "''") + "'";
+                if (db1.GetColumnObject(_s1).ToString() == "1")
                 {
                     System.Windows.Forms.MessageBox.Show("单据：" + BILL_NO.Text + "已经审核！不能修改");
                     return;
@@ -501,7 +500,7 @@ namespace Check_Barcode
                             dt.Rows[0]["CREATE_BY"] = CREATE_BY.Text;
                             dt.Rows[0]["QTY"] = QTY.Text;
                             dt.Rows[0]["STATUS"] = 0;
-                            dt.Rows[0]["BILL_NO"] =BILL_NO.Text.ToString();
+                            dt.Rows[0]["BILL_NO"] =BILL_NO.Text;
                             _sql = _生成SQL插入语句(dt, "input_data");
 
                         }
@@ -576,15 +575,14 @@ namespace Check_Barcode
         {
             if (dataGridViewX2.CurrentRow != null)
             {
-                int _小于显示;
-                _小于显示 = 0;
+                int _删除行数 = 0;
                 for (int i = dataGridViewX2.SelectedRows.Count - 1; i >= 0; i--)
                 {
                     dataGridViewX2.Rows.Remove(dataGridViewX2.SelectedRows[i]);//删除选中的行
 
-                    _小于显示 = _小于显示 + 1;
+                    _删除行数 = _删除行数 + 1;
                 }
-                if (_小于显示 == 0)
+                if (_删除行数 == 0)
                 {
                     //删除所在行
                     dataGridViewX2.Rows.Remove(dataGridViewX2.CurrentRow);
@@ -636,32 +634,32 @@ namespace Check_Barcode
             if (radioButton_N.Checked == true) _sql = _sql + "and A.STATUS='0' ";
 
 
-            string dt1;
+            string _条件;
             //格式 :具体值 TEXT 1 > ''
             if ((comboBoxEx2.SelectedItem + "").Trim() != "" && (comboBoxEx3.SelectedItem + "").Trim() != "" && textBoxX2.Text.Trim() != "")
             {
-                dt1 = _ziduan(comboBoxEx2.SelectedItem.ToString(), dataGridViewX1.Columns);
-                if (dt1.Trim() != "")
+                _条件 = _ziduan(comboBoxEx2.SelectedItem.ToString(), dataGridViewX1.Columns);
+                if (_条件.Trim() != "")
                 {
-                    _sql = _sql + " AND " + dt1 + " " + _Tiaojian(comboBoxEx3.SelectedItem.ToString(), textBoxX2.Text.ToString());
+                    _sql = _sql + " AND " + _条件 + " " + _Tiaojian(comboBoxEx3.SelectedItem.ToString(), textBoxX2.Text);
                 }
             }
 
             //附加条件：如  top 3  desc
             if (!string.IsNullOrEmpty(textBoxX3.Text.Trim()))
             {
-                dt1 = textBoxX3.Text;
+                _条件 = textBoxX3.Text;
                 foreach (DataGridViewColumn _Dgvc in dataGridViewX1.Columns)
                 {
 
-                    if (dt1.Contains("[" + _Dgvc.HeaderText + "]"))
+                    if (_条件.Contains("[" + _Dgvc.HeaderText + "]"))
                     {
-                        dt1 = dt1.Replace("[" + _Dgvc.HeaderText + "]", _Dgvc.Name);
+                        _条件 = _条件.Replace("[" + _Dgvc.HeaderText + "]", _Dgvc.Name);
                     }
 
                 }
 
-                _sql = _sql + " " + dt1;
+                _sql = _sql + " " + _条件;
             }
             _sql = _sql + " ORDER BY A.CREATE_DATE DESC";
             dataGridViewX1.DataSource = db1.SelectDataBase(_sql);

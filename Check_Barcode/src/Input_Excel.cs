@@ -309,7 +309,7 @@ namespace Check_Barcode
         }
         protected object missing = System.Reflection.Missing.Value;
         private Excel.Application rptExcel = null;
-        public System.Data.DataTable ImportExcel(string FilePath, string a)
+        public System.Data.DataTable ImportExcel(string FilePath, string sheetname)
         {          
             // A hidden Excel instance is started for each call. The finally block must end it
             // whether reading works or fails, or an Excel process is left running.
@@ -431,8 +431,8 @@ namespace Check_Barcode
                 DevComponents.DotNetBar.MessageBoxEx.Show("请选择导入的文件");
                 return;
             }
-            DialogResult aa = DevComponents.DotNetBar.MessageBoxEx.Show("请确认是否导入数据", "确认", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            if (aa != DialogResult.Yes)
+            DialogResult d = DevComponents.DotNetBar.MessageBoxEx.Show("请确认是否导入数据", "确认", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (d != DialogResult.Yes)
             {
                 return;
             }
@@ -446,8 +446,8 @@ namespace Check_Barcode
             Public.FrmProgressBar frm = new Public.FrmProgressBar();//进度条 
             frm.Show();
             float jdt;
-            int rounType = dataGridViewX2.Rows.Count;
-            int rounNum = 0;
+            int rowCount = dataGridViewX2.Rows.Count;
+            int rowNum = 0;
             try
             {
                 // In 修改 mode the file replaces the bill's stored lines.
@@ -471,9 +471,9 @@ namespace Check_Barcode
                     info.update_date = string.Empty;
                     info.REMARK = Convert.ToString(dr.Cells["备注"].Value);
                     db1.AddObject(info);
-                    // rounNum is counted before it is added to, so the bar never reaches 100%. For
+                    // rowNum is counted before it is added to, so the bar never reaches 100%. For
                     // example, with 200 rows the last row shows 199*100/200 = 99.5%.
-                    jdt = rounNum++ * 100f / rounType;
+                    jdt = rowNum++ * 100f / rowCount;
                     frm._进度条.Text = jdt.ToString("n") + "%";
                     frm.progressBar1.Value = Convert.ToInt32(jdt);
                     Application.DoEvents();
@@ -502,8 +502,8 @@ namespace Check_Barcode
             // refuses to save while it is false, so every new file must be checked again before it
             // can be saved.
             flag = true;//检查是否已经导入到数据库
-            DialogResult dr = openFileDialog1.ShowDialog();
-            if (DialogResult.OK != dr)
+            DialogResult d = openFileDialog1.ShowDialog();
+            if (DialogResult.OK != d)
                 return;
             string filePath = openFileDialog1.FileName;
             if (filePath == "")
@@ -520,26 +520,20 @@ namespace Check_Barcode
             Public.FrmProgressBar frm = new Public.FrmProgressBar();//进度条 
             frm.Show();
             float jdt;
-            int rounType = dataGridViewX2.Rows.Count;
-            int rounNum = 0;
+            int rowCount = dataGridViewX2.Rows.Count;
+            int rowNum = 0;
             try
             {
-                string _BILL_NO;//批次号
                 string _SN;//条码
                 string _Check_QTY;//最大对比次数
-                string _createby;//创建人
-                string _createtime;//创建时间
                 string _REMARK;//备注
                 foreach (DataGridViewRow dr1 in dataGridViewX2.Rows)//遍历行
                 {
-                    _BILL_NO = BILL_NO.Text;
                     // These cells are read by their header names. The sheet must have the columns
                     // 条码, 最大对比次数 and 备注. If one is missing, the lookup throws, and the catch below
                     // shows the message and stops the checks for the rest of the rows.
                     _SN = dr1.Cells["条码"].Value.ToString();
                     _Check_QTY = dr1.Cells["最大对比次数"].Value.ToString();
-                    _createby = CREATE_BY.Text;
-                    _createtime = CREATE_DATE.Text;
                     _REMARK = dr1.Cells["备注"].Value.ToString();
 
                     if (_SN.Trim() == "")
@@ -576,7 +570,7 @@ namespace Check_Barcode
                             }
                         }
                     }
-                    jdt = rounNum++ * 100f / rounType;
+                    jdt = rowNum++ * 100f / rowCount;
                     frm._进度条.Text = jdt.ToString("n") + "%";
                     frm.progressBar1.Value = Convert.ToInt32(jdt);
                     Application.DoEvents();
