@@ -15,7 +15,7 @@ namespace Public
         //封装的EXCEL对象
         #region Declare parameters
         // 创建Excel对象  
-        private Microsoft.Office.Interop.Excel._Application excelAppliction = null;
+        private Microsoft.Office.Interop.Excel._Application excelApplication = null;
         public Microsoft.Office.Interop.Excel._Workbook workBook = null;
         public Microsoft.Office.Interop.Excel._Worksheet workSheet = null;
         /// <summary>
@@ -27,11 +27,11 @@ namespace Public
         #region Construction & Destruction
         public ExcelHelper()
         {
-            if (excelAppliction == null)
+            if (excelApplication == null)
             {
                 // Starts Excel through COM by class id. This needs Excel installed, and the cast
                 // to Application fails if the created object does not implement it.
-                excelAppliction = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                excelApplication = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
             }
         }
         /// <summary>
@@ -40,9 +40,9 @@ namespace Public
         /// </summary>
         ~ExcelHelper()
         {
-            if (excelAppliction != null)
+            if (excelApplication != null)
             {
-                excelAppliction.Quit();
+                excelApplication.Quit();
             }
         }
 
@@ -59,7 +59,7 @@ namespace Public
             // wrappers, then collect so the Excel process can exit. Errors are not rethrown.
             try
             {
-                if (excelAppliction != null)
+                if (excelApplication != null)
                 {
                     // Unsaved changes are discarded, because Close(false) never saves. Call Save
                     // first to keep them. Without an opened workbook there is nothing to close.
@@ -70,19 +70,19 @@ namespace Public
                     //释放Application对象 Quit()说明
                     //如果打开了 Workbooks 集合，则必须在退出您的 Excel 类之前关闭它。 
                     //此方法不会关闭 Workbook 对象，但如果用户响应将打开的任何提示保存的对话框，则将保存对工作簿所做的任何改变；如果有多个窗口是打开的，则所有窗口都将关闭。
-                    excelAppliction.Quit();
+                    excelApplication.Quit();
                     // Child objects are released before their parents.
                     Marshal.ReleaseComObject(workSheet);
                     Marshal.ReleaseComObject(workBook);
-                    Marshal.ReleaseComObject(excelAppliction);
+                    Marshal.ReleaseComObject(excelApplication);
                     //执行垃圾收集，否则程序应用程序退出了，但excel进程还是存在，垃圾收集会释放对象销毁excel进程
                     //GC.GetGeneration判断当前进程在指定的对象实例是否在哪一个方法或垃圾收集
                     GC.Collect(GC.GetGeneration(workSheet));
                     GC.Collect(GC.GetGeneration(workBook));
-                    GC.Collect(GC.GetGeneration(excelAppliction));
-                    if (excelAppliction != null)
+                    GC.Collect(GC.GetGeneration(excelApplication));
+                    if (excelApplication != null)
                     {
-                        excelAppliction = null;
+                        excelApplication = null;
                     }
                     // Two rounds: the first runs the finalizers of released wrappers, and the
                     // second collects what those finalizers freed.
@@ -126,7 +126,7 @@ namespace Public
         {
             // Every optional argument is left at its default. Afterwards the first sheet becomes
             // the current one.
-            workBook = this.excelAppliction.Workbooks.Open(fileName, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
+            workBook = this.excelApplication.Workbooks.Open(fileName, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
             if (workBook.Worksheets.Count > 0)
             {
                 workSheet = workBook.Worksheets[1] as Microsoft.Office.Interop.Excel._Worksheet;
@@ -154,9 +154,9 @@ namespace Public
             Microsoft.Office.Interop.Excel.Worksheet sheet = (Microsoft.Office.Interop.Excel.Worksheet)this.workBook.Worksheets[sheetName];
             // Alerts are turned off so Excel's delete confirmation does not block the automated
             // call. They are turned back on afterwards.
-            this.excelAppliction.DisplayAlerts = false;
+            this.excelApplication.DisplayAlerts = false;
             sheet.Delete();
-            this.excelAppliction.DisplayAlerts = true;
+            this.excelApplication.DisplayAlerts = true;
         }
 
         /// <summary>

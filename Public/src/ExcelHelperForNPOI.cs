@@ -54,7 +54,7 @@ namespace Public
                 {
                     return dt;
                 }
-                List<int> values = new List<int>();
+                List<int> columnIndexes = new List<int>();
                 //遍历一行的单元格，创建列名,记录有效单元格
                 for (int j = 0; j < headerRow.LastCellNum; j++)
                 {
@@ -67,7 +67,7 @@ namespace Public
                     }
                     else
                         dt.Columns.Add(new DataColumn(text.ToString()));
-                    values.Add(j);
+                    columnIndexes.Add(j);
                 }
                 //将表的单元格内容写入dataTable
                 for (int i = sheet.FirstRowNum + 1; i <= sheet.LastRowNum; i++)
@@ -79,7 +79,7 @@ namespace Public
                     }
                     DataRow dataRow = dt.NewRow();
                     bool hasValue = false;
-                    foreach (int j in values)
+                    foreach (int j in columnIndexes)
                     {
                         dataRow[j] = GetValueType(row.GetCell(j));
                         if (dataRow[j] != null && dataRow[j].ToString() != string.Empty)

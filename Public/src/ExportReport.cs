@@ -166,14 +166,14 @@ namespace Public
             worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, cLength]).MergeCells = true;
 
             //水平居中
-            worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, cLength]).HorizontalAlignment = Excel.XlVAlign.xlVAlignCenter;
+            worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, cLength]).HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
             worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, cLength]).RowHeight = 38;
             worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, cLength]).Font.Bold = true;
             worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, cLength]).Font.Name = "黑体";
             worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, cLength]).Font.Size = 16;
 
             // Borders cover the header row through the last data row, rLength + 2.
-            worksheet.get_Range(worksheet.Cells[2, 1], worksheet.Cells[rLength + 2, cLength]).Borders.LineStyle = 1;
+            worksheet.get_Range(worksheet.Cells[2, 1], worksheet.Cells[rLength + 2, cLength]).Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
             worksheet.get_Range(worksheet.Cells[2, 1], worksheet.Cells[rLength + 2, cLength]).Columns.AutoFit();
 
             Thread.CurrentThread.CurrentCulture = currentCI;
@@ -302,13 +302,13 @@ namespace Public
             worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, m]).MergeCells = true;
 
             //水平居中
-            worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, m]).HorizontalAlignment = Excel.XlVAlign.xlVAlignCenter;
+            worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, m]).HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
             worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, m]).RowHeight = 38;
             worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, m]).Font.Bold = true;
             worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, m]).Font.Name = "黑体";
             worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, m]).Font.Size = 16;
 
-            worksheet.get_Range(worksheet.Cells[2, 1], worksheet.Cells[rLength + 2, m]).Borders.LineStyle = 1;
+            worksheet.get_Range(worksheet.Cells[2, 1], worksheet.Cells[rLength + 2, m]).Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
 
             worksheet.get_Range(worksheet.Cells[2, 1], worksheet.Cells[rLength + 2, m]).Columns.AutoFit();
 
@@ -485,7 +485,7 @@ namespace Public
             Excel.Workbook xlWorkBook = rptExcel.Workbooks._Open(_模板路径,
                 missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
 
-            Excel.Worksheet teplateWorkSheet = (Excel.Worksheet)xlWorkBook.Worksheets[1];
+            Excel.Worksheet templateWorkSheet = (Excel.Worksheet)xlWorkBook.Worksheets[1];
 
             FrmProgressBar frmProgressBar = new FrmProgressBar();
             frmProgressBar.Show();
@@ -515,8 +515,8 @@ namespace Public
 
             // The range spans rCnt rows and cols.Length columns, the same shape as datas. When
             // rCnt is 0 the end row is above the start row.
-            Excel.Range range = teplateWorkSheet.get_Range(teplateWorkSheet.Cells[offset + 1, 1], teplateWorkSheet.Cells[offset + rCnt, cols.Length]);
-            range.Borders.LineStyle = 1; 
+            Excel.Range range = templateWorkSheet.get_Range(templateWorkSheet.Cells[offset + 1, 1], templateWorkSheet.Cells[offset + rCnt, cols.Length]);
+            range.Borders.LineStyle = Excel.XlLineStyle.xlContinuous; 
             range.Value2 = datas;
 
             try
@@ -543,7 +543,7 @@ namespace Public
                 //杀死EXCEL打开的进程
                 KillSpecialExcel();
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(rptExcel);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(teplateWorkSheet);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(templateWorkSheet);
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(xlWorkBook);
                 GC.Collect();
             }
@@ -774,7 +774,7 @@ namespace Public
                 foreach (DataColumn dc in dt.Columns)
                 {
                     //对字段名进行去空格操作
-                    dc.ColumnName = dc.ColumnName.Trim(); ;
+                    dc.ColumnName = dc.ColumnName.Trim();
                 }
                 return ds.Tables[0];
             }
@@ -917,7 +917,7 @@ namespace Public
                 foreach (DataColumn dc in dt.Columns)
                 {
                     //对字段名进行去空格操作
-                    dc.ColumnName = dc.ColumnName.Trim(); ;
+                    dc.ColumnName = dc.ColumnName.Trim();
                 }
                 return ds.Tables[0];
             }

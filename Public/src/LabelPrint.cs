@@ -6,7 +6,7 @@ using LabelManager2;
 
 namespace Public
 {
-    //! <summary>标签打印类</summary>
+    /// <summary>标签打印类</summary>
     /// <remarks>CodeSoft的一个c#驱动，用来从程序内部进行打印功能。</remarks>
     public class LabelPrint
     {
@@ -81,7 +81,7 @@ namespace Public
             }
             
 
-            int ssssss =labelDocument.Open(lblPath,true);
+            labelDocument.Open(lblPath,true);
             LabelView.ILabelFields fs = labelDocument.LabelFields as LabelView.ILabelFields;
             if (fs == null)
             {

@@ -8,7 +8,7 @@ using NPOI.SS.UserModel;
 namespace Microsoft.Office.Interop.Excel
 {
     public enum XlWBATemplate { xlWBATWorksheet = -4167 }
-    public enum XlVAlign { xlVAlignCenter = -4108 }
+    public enum XlHAlign { xlHAlignCenter = -4108 }
     public enum XlDeleteShiftDirection { xlShiftToLeft = -4159 }
     public enum Constants { xlLeft = -4131, xlRight = -4152, xlCenter = -4108 }
     public enum XlLineStyle { xlLineStyleNone = -4142, xlContinuous = 1 }
